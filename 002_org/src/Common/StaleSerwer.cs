@@ -67,6 +67,14 @@ namespace Common
 
     }
 
+    public class StaleSerwer
+    {
+        /// <summary>
+        /// Plik dziennika; Logger przy starcie go usuwa, a po zapełnieniu zmienia na _partN.txt.
+        /// </summary>
+        public static string error_file = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "bledySerwera.txt");
+    }
+
     public class Errors
     {
         /// <summary>

@@ -105,6 +105,16 @@ namespace org.fg.sORB
             }
         }
 
+        public static void ErrorMsg(Tags tag, String additionalMessage)
+        {
+            ErrorMsg(tag, additionalMessage, null, null);
+        }
+
+        public static void ErrorMsg(Tags tag, String additionalMessage, Exception e)
+        {
+            ErrorMsg(tag, additionalMessage, e, null);
+        }
+
         public static void ErrorMsg(Tags tag, String additionalMessage, Exception e, String id_PDA)
         {
 
