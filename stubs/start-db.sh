@@ -8,6 +8,7 @@ podmiot=${1:-MOBILNY}
 pgdata=${PGDATA_STANDIN:-/tmp/mobilny-pg}
 pgbin=/usr/lib/postgresql/15/bin
 pgport=55432
+export PGOPTIONS="-c client_min_messages=warning"
 psql="$pgbin/psql -h 127.0.0.1 -p $pgport -U postgres -v ON_ERROR_STOP=1 -q"
 
 if ! $pgbin/pg_isready -q -h 127.0.0.1 -p $pgport; then
