@@ -37,10 +37,10 @@ namespace InsERT
         }
     }
 
-    /// <summary>The signed-in session: one SQL connection until Zakoncz.</summary>
+    /// <summary>The signed-in session on one database; each operation opens its own SQL connection.</summary>
     public class Subiekt
     {
-        private SqlConnection polaczenie;
+        private string polaczenie;
 
         internal void Polacz(string serwer, AutentykacjaEnum autentykacja, string uzytkownik, string haslo, string baza)
         {
@@ -54,17 +54,24 @@ namespace InsERT
                 csb.UserID = uzytkownik;
                 csb.Password = haslo;
             }
+            polaczenie = csb.ConnectionString;
             try
             {
-                polaczenie = new SqlConnection(csb.ConnectionString);
-                polaczenie.Open();
+                Otworz().Close();
             }
             catch (SqlException e) { throw new COMException(e.Message, e); }
         }
 
-        internal SqlCommand Polecenie(string sql, params object[] wartosci)
+        internal SqlConnection Otworz()
         {
-            SqlCommand cmd = polaczenie.CreateCommand();
+            SqlConnection cn = new SqlConnection(polaczenie);
+            cn.Open();
+            return cn;
+        }
+
+        internal static SqlCommand Polecenie(SqlConnection cn, string sql, params object[] wartosci)
+        {
+            SqlCommand cmd = cn.CreateCommand();
             cmd.CommandText = sql;
             for (int i = 0; i < wartosci.Length; i++)
                 cmd.Parameters.AddWithValue("@p" + i, Wartosc(wartosci[i]));
@@ -88,7 +95,7 @@ namespace InsERT
 
         public void Zakoncz()
         {
-            polaczenie.Close();
+            polaczenie = null;
         }
     }
 
@@ -112,7 +119,8 @@ namespace InsERT
 
         public bool Istnieje(object symbol)
         {
-            return (int)sesja.Polecenie("SELECT COUNT(*) FROM kh__Kontrahent WHERE kh_Symbol = @p0", symbol).ExecuteScalar() > 0;
+            using (SqlConnection cn = sesja.Otworz())
+                return (int)Subiekt.Polecenie(cn, "SELECT COUNT(*) FROM kh__Kontrahent WHERE kh_Symbol = @p0", symbol).ExecuteScalar() > 0;
         }
 
         public object Dodaj(TypKontrahentaEnum typ)
@@ -217,17 +225,23 @@ namespace InsERT
 
         internal void Wczytaj(object symbol)
         {
-            using (SqlDataReader r = sesja.Polecenie("SELECT kh_Id, adr_Id FROM kh__Kontrahent JOIN adr__Ewid ON adr_IdObiektu = kh_Id AND adr_TypAdresu = 1 WHERE kh_Symbol = @p0", symbol).ExecuteReader())
+            using (SqlConnection cn = sesja.Otworz())
+                Wczytaj(cn, symbol);
+        }
+
+        private void Wczytaj(SqlConnection cn, object symbol)
+        {
+            using (SqlDataReader r = Subiekt.Polecenie(cn, "SELECT kh_Id, adr_Id FROM kh__Kontrahent JOIN adr__Ewid ON adr_IdObiektu = kh_Id AND adr_TypAdresu = 1 WHERE kh_Symbol = @p0", symbol).ExecuteReader())
             {
                 if (!r.Read())
                     throw new COMException("Kontrahent " + symbol + " nie istnieje.");
                 id = (int)r[0];
                 idAdresu = (int)r[1];
             }
-            using (SqlDataReader r = sesja.Polecenie("SELECT tel_Id FROM tel__Ewid WHERE tel_IdAdresu = @p0", idAdresu).ExecuteReader())
+            using (SqlDataReader r = Subiekt.Polecenie(cn, "SELECT tel_Id FROM tel__Ewid WHERE tel_IdAdresu = @p0", idAdresu).ExecuteReader())
                 while (r.Read())
                     Telefony.elementy.Add(new KhTelefon { id = (int)r[0] });
-            using (SqlDataReader r = sesja.Polecenie("SELECT ck_Id FROM kh_CechaKh WHERE ck_IdKhnt = @p0", id).ExecuteReader())
+            using (SqlDataReader r = Subiekt.Polecenie(cn, "SELECT ck_Id FROM kh_CechaKh WHERE ck_IdKhnt = @p0", id).ExecuteReader())
                 while (r.Read())
                     Cechy.elementy.Add(new KhCecha { id = (int)r[0] });
         }
@@ -259,60 +273,60 @@ namespace InsERT
 
         public void Zapisz()
         {
-            if (id == 0)
+            using (SqlConnection cn = sesja.Otworz())
             {
-                id = (int)sesja.Polecenie("SELECT COALESCE(MAX(kh_Id), 0) + 1 FROM kh__Kontrahent").ExecuteScalar();
-                kh["kh_Id"] = id;
-                Wstaw("kh__Kontrahent", kh);
-                idAdresu = (int)sesja.Polecenie("SELECT COALESCE(MAX(adr_Id), 0) + 1 FROM adr__Ewid").ExecuteScalar();
-                adr["adr_Id"] = idAdresu;
-                adr["adr_IdObiektu"] = id;
-                adr["adr_TypAdresu"] = 1;
-                Wstaw("adr__Ewid", adr);
+                if (id == 0)
+                {
+                    id = (int)Subiekt.Polecenie(cn, "SELECT COALESCE(MAX(kh_Id), 0) + 1 FROM kh__Kontrahent").ExecuteScalar();
+                    kh["kh_Id"] = id;
+                    Wstaw(cn, "kh__Kontrahent", kh);
+                    idAdresu = (int)Subiekt.Polecenie(cn, "SELECT COALESCE(MAX(adr_Id), 0) + 1 FROM adr__Ewid").ExecuteScalar();
+                    adr["adr_Id"] = idAdresu;
+                    adr["adr_IdObiektu"] = id;
+                    adr["adr_TypAdresu"] = 1;
+                    Wstaw(cn, "adr__Ewid", adr);
+                }
+                else
+                {
+                    Aktualizuj(cn, "kh__Kontrahent", kh, "kh_Id", id);
+                    Aktualizuj(cn, "adr__Ewid", adr, "adr_Id", idAdresu);
+                }
+                Zapisz(cn, Telefony.elementy, "tel__Ewid", "tel_Id", "tel_IdAdresu", idAdresu);
+                Zapisz(cn, Pracownicy.elementy, "kh_Pracownik", "pk_Id", "pk_IdKh", id);
+                Zapisz(cn, Cechy.elementy, "kh_CechaKh", "ck_Id", "ck_IdKhnt", id);
             }
-            else
-            {
-                Aktualizuj("kh__Kontrahent", kh, "kh_Id", id);
-                Aktualizuj("adr__Ewid", adr, "adr_Id", idAdresu);
-            }
-            kh.Clear();
-            adr.Clear();
-            Zapisz(Telefony.elementy, "tel__Ewid", "tel_Id", "tel_IdAdresu", idAdresu);
-            Zapisz(Pracownicy.elementy, "kh_Pracownik", "pk_Id", "pk_IdKh", id);
-            Zapisz(Cechy.elementy, "kh_CechaKh", "ck_Id", "ck_IdKhnt", id);
         }
 
-        private void Zapisz<T>(List<T> elementy, string tabela, string kolumnaId, string kolumnaWlasciciela, int wlasciciel) where T : Element
+        private static void Zapisz<T>(SqlConnection cn, List<T> elementy, string tabela, string kolumnaId, string kolumnaWlasciciela, int wlasciciel) where T : Element
         {
             foreach (T e in elementy)
             {
                 if (e.usuniety && e.id != 0)
-                    sesja.Polecenie("DELETE FROM " + tabela + " WHERE " + kolumnaId + " = @p0", e.id).ExecuteNonQuery();
+                    Subiekt.Polecenie(cn, "DELETE FROM " + tabela + " WHERE " + kolumnaId + " = @p0", e.id).ExecuteNonQuery();
                 else if (!e.usuniety && e.id == 0)
                 {
                     e.pola[kolumnaWlasciciela] = wlasciciel;
-                    Wstaw(tabela, e.pola);
+                    Wstaw(cn, tabela, e.pola);
                 }
             }
-            elementy.RemoveAll(e => e.usuniety || e.id == 0);
         }
 
-        private void Wstaw(string tabela, Dictionary<string, object> pola)
+        private static void Wstaw(SqlConnection cn, string tabela, Dictionary<string, object> pola)
         {
             List<string> kolumny = pola.Keys.ToList();
             string sql = "INSERT INTO " + tabela + " (" + string.Join(", ", kolumny) + ") VALUES ("
                 + string.Join(", ", kolumny.Select((k, i) => "@p" + i)) + ")";
-            sesja.Polecenie(sql, kolumny.Select(k => pola[k]).ToArray()).ExecuteNonQuery();
+            Subiekt.Polecenie(cn, sql, kolumny.Select(k => pola[k]).ToArray()).ExecuteNonQuery();
         }
 
-        private void Aktualizuj(string tabela, Dictionary<string, object> pola, string kolumnaId, int wartoscId)
+        private static void Aktualizuj(SqlConnection cn, string tabela, Dictionary<string, object> pola, string kolumnaId, int wartoscId)
         {
             if (pola.Count == 0)
                 return;
             List<string> kolumny = pola.Keys.ToList();
             string sql = "UPDATE " + tabela + " SET " + string.Join(", ", kolumny.Select((k, i) => k + " = @p" + i))
                 + " WHERE " + kolumnaId + " = @p" + kolumny.Count;
-            sesja.Polecenie(sql, kolumny.Select(k => pola[k]).Concat(new object[] { wartoscId }).ToArray()).ExecuteNonQuery();
+            Subiekt.Polecenie(cn, sql, kolumny.Select(k => pola[k]).Concat(new object[] { wartoscId }).ToArray()).ExecuteNonQuery();
         }
 
         public void Zamknij()
