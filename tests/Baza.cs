@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
@@ -35,6 +36,10 @@ namespace tests
             Parameters.LoginSQL = "sa";
             Parameters.HasloSQL = "sa";
             Parameters.Podmiot = Parameters.PodmiotTmp = podmiot;
+            // Mono czyta ustawienia z pliku programu startowego, tutaj więc test podaje je sam.
+            ApplicationSettingsBase ustawienia = (ApplicationSettingsBase)typeof(ConnectionAPI).Assembly
+                .GetType("libraryForClientAndServer.Properties.Settings").GetProperty("Default").GetValue(null);
+            ustawienia["masterConnectionString"] = "Data Source=127.0.0.1,14330;Initial Catalog=master;User ID=sa;Password=sa";
         }
 
         /// <summary>

@@ -133,7 +133,7 @@ namespace tests
             Klient(1, "ABC", "Alfa Handel", "Kraków", 1, false, 0, 5, 9);
             Klient(2, "BCD", "Beta", "Warszawa", 1, false, 2, 5);
             Klient(3, "CDE", "Gamma abc", "Kraków", null, false, 0, 9);
-            Klient(4, "DEF", "Algorytm", "Gdańsk", 2, false, 0);
+            Klient(4, "DEF", "Albatros", "Gdańsk", 2, false, 0);
             Klient(5, "EFG", "Alfa Epsilon", "Kraków", 1, true, 0, 5);
             Klient(6, "FGH", "Zeta", "Kraków", 1, false, 1, 5);
 

@@ -1,0 +1,32 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using serwer;
+using Xunit;
+
+namespace tests
+{
+    public class StartTests
+    {
+        [Fact]
+        public void StartZatrzymujeSieNaBramceLicencji()
+        {
+            Baza.Nowa();
+            string katalog = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(katalog);
+            foreach (string plik in new[] { "Serwer.exe", "HostStandIns.dll" })
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, plik), Path.Combine(katalog, plik));
+            string ustawienia = File.ReadAllText(Path.Combine(Baza.Repozytorium(), "002_org", "App.config"));
+            File.WriteAllText(Path.Combine(katalog, "Serwer.exe.config"), ustawienia.Replace("\"MOBILNY\"", "\"" + Parameters.Podmiot + "\""));
+
+            Process serwer = Process.Start(new ProcessStartInfo("mono", Path.Combine(katalog, "Serwer.exe")) { UseShellExecute = false });
+            Assert.True(serwer.WaitForExit(60000));
+
+            Assert.Equal(1, serwer.ExitCode);
+            string log = File.ReadAllText(Path.Combine(katalog, "bledySerwera.txt"));
+            Assert.Contains("INIT_EX", log);
+            Assert.Contains("Licencja.OdswiezStatusLicencji", log);
+            Assert.Equal(0, (int)Baza.Sql("SELECT COUNT(*) FROM sysobjects WHERE xtype = 'TR' OR name LIKE 'mobilnySubiekt%' OR name LIKE '%_modtime'"));
+        }
+    }
+}
