@@ -1,8 +1,10 @@
 using System;
 using System.Configuration;
+using System.Data;
 using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using serwer;
 using SubiektGTDatabase;
 
@@ -55,6 +57,11 @@ namespace tests
                     cmd.Parameters.AddWithValue("@p" + i, wartosci[i] ?? DBNull.Value);
                 return cmd.ExecuteScalar();
             }
+        }
+
+        public static object[] Kolumna(DataTable tabela, int kolumna)
+        {
+            return tabela.Rows.Cast<DataRow>().Select(r => r[kolumna]).ToArray();
         }
 
         /// <summary>

@@ -55,11 +55,6 @@ namespace tests
                 Baza.Sql("INSERT INTO kh_CechaKh (ck_IdKhnt, ck_IdCecha) VALUES (@p0, @p1)", id, cecha);
         }
 
-        private static object[] Kolumna(DataTable tabela, int kolumna)
-        {
-            return tabela.Rows.Cast<DataRow>().Select(r => r[kolumna]).ToArray();
-        }
-
         [Fact]
         public void DodajeKontrahentaIPokazujeGoSzczegolowo()
         {
@@ -120,10 +115,10 @@ namespace tests
                 Baza.Sql("INSERT INTO nz__Finanse (nzf_IdObiektu, nzf_Typ, nzf_TypObiektu, nzf_Wartosc, nzf_Splata, nzf_Zaliczka) VALUES (@p0, @p1, @p2, @p3, @p4, @p5)",
                     id, f[0], f[1], f[2], f[3], f[4]);
 
-            Assert.Equal(new object[] { 100.50m, 30m, 40m, 18m, 2m }, Kolumna(api.SumyZobowiazanINaleznosci(id), 0));
+            Assert.Equal(new object[] { 100.50m, 30m, 40m, 18m, 2m }, Baza.Kolumna(api.SumyZobowiazanINaleznosci(id), 0));
             Obiekty.Kontrahent k = api.ViewKontrahentDetails(id);
             Assert.Equal(new object[] { 100.50m, 30m, 40m, 18m, 2 }, new object[] { k.SumaNaleznosci, k.SumaZobowiazan, k.SplatyNaleznosci, k.SplatyZobowiazan, k.LiczbaKredytowanychDokumentow });
-            Assert.Equal(new object[] { 0m, 0m, 0m, 0m, 0m }, Kolumna(api.SumyZobowiazanINaleznosci(id + 1), 0));
+            Assert.Equal(new object[] { 0m, 0m, 0m, 0m, 0m }, Baza.Kolumna(api.SumyZobowiazanINaleznosci(id + 1), 0));
         }
 
         [Fact]
@@ -137,7 +132,7 @@ namespace tests
             Klient(5, "EFG", "Alfa Epsilon", "Kraków", 1, true, 0, 5);
             Klient(6, "FGH", "Zeta", "Kraków", 1, false, 1, 5);
 
-            Func<ArrayList, object[]> symbole = wynik => Kolumna(api.GetMoreKontrahent(0, false), 0);
+            Func<ArrayList, object[]> symbole = wynik => Baza.Kolumna(api.GetMoreKontrahent(0, false), 0);
             Assert.Equal(new object[] { "ABC", "CDE" }, symbole(api.FindKontrahent("abc", null, null, null, -1, -1, 10, -1, 0)));
             Assert.Equal(new object[] { "ABC", "CDE" }, symbole(api.FindKontrahent(null, null, "kraków", null, -1, -1, 10, -1, 0)));
             Assert.Equal(new object[] { "ABC", "BCD" }, symbole(api.FindKontrahent(null, null, null, null, 1, -1, 10, -1, 0)));
@@ -146,10 +141,10 @@ namespace tests
             Assert.Equal(new object[] { "ABC" }, symbole(api.FindKontrahent(null, null, null, null, -1, 5, 10, 9, 0)));
 
             Assert.Equal(new ArrayList { 4, 2 }, api.FindKontrahent(null, null, null, null, -1, -1, 3, -1, 0));
-            Assert.Equal(new object[] { "ABC", "BCD", "CDE" }, Kolumna(api.GetMoreKontrahent(0, false), 0));
-            Assert.Equal(new object[] { "DEF" }, Kolumna(api.GetMoreKontrahent(1, false), 0));
+            Assert.Equal(new object[] { "ABC", "BCD", "CDE" }, Baza.Kolumna(api.GetMoreKontrahent(0, false), 0));
+            Assert.Equal(new object[] { "DEF" }, Baza.Kolumna(api.GetMoreKontrahent(1, false), 0));
             Assert.Empty(api.GetMoreKontrahent(2, false).Rows);
-            Assert.Equal(new object[] { 1, 2, 3, 4 }, Kolumna(api.GetMoreKontrahent(1, true), 0));
+            Assert.Equal(new object[] { 1, 2, 3, 4 }, Baza.Kolumna(api.GetMoreKontrahent(1, true), 0));
 
             Assert.Equal(new object[] { "DEF", "ABC" }, symbole(api.FindKontrahentInsTYNKT("al", 10, -1, 1)));
             Assert.Equal(new object[] { "ABC" }, symbole(api.FindKontrahentInsTYNKT("AL", 10, 5, 0)));

@@ -49,11 +49,6 @@ namespace tests
             Towar(2, "HER-01", "Herbata czarna", "liściasta", 3, 1);
         }
 
-        private static object[] Kolumna(DataTable tabela, int kolumna)
-        {
-            return tabela.Rows.Cast<DataRow>().Select(r => r[kolumna]).ToArray();
-        }
-
         [Fact]
         public void PokazujeTowarPoIdIKodzieKreskowym()
         {
@@ -107,7 +102,7 @@ namespace tests
             Towar(7, "MLE-01", "Mleko", "", 2, 1);
             Stan(7, 2, 5, 0);
 
-            Func<ArrayList, object[]> symbole = wynik => Kolumna(api.GetMoreTowar(0), 0);
+            Func<ArrayList, object[]> symbole = wynik => Baza.Kolumna(api.GetMoreTowar(0), 0);
             Assert.Equal(new object[] { "KAW-01", "KAW-02" }, symbole(api.FindTowar("kaw", -1, -1, null, 10, false, 0)));
             Assert.Equal(new object[] { "KAW-02" }, symbole(api.FindTowar(null, 2, -1, null, 10, false, 0)));
             Assert.Equal(new object[] { "HER-01" }, symbole(api.FindTowar(null, -1, 3, null, 10, false, 0)));
@@ -118,9 +113,9 @@ namespace tests
 
             Assert.Equal(new ArrayList { 3, 2 }, api.FindTowar(null, -1, -1, null, 2, false, 0));
             DataTable porcja = api.GetMoreTowar(0);
-            Assert.Equal(new object[] { "HER-01", "KAW-01" }, Kolumna(porcja, 0));
-            Assert.Equal(new object[] { 0m, 2m }, Kolumna(porcja, 2));
-            Assert.Equal(new object[] { "KAW-02" }, Kolumna(api.GetMoreTowar(1), 0));
+            Assert.Equal(new object[] { "HER-01", "KAW-01" }, Baza.Kolumna(porcja, 0));
+            Assert.Equal(new object[] { 0m, 2m }, Baza.Kolumna(porcja, 2));
+            Assert.Equal(new object[] { "KAW-02" }, Baza.Kolumna(api.GetMoreTowar(1), 0));
             Assert.Empty(api.GetMoreTowar(2).Rows);
         }
 

@@ -44,10 +44,10 @@ namespace serwer
                 new KontrahenciAPI(dba);
                 new TowaryAPI(dba);
 
-                RunningSerwer serwer = new RunningSerwer();
-                serwer.IsRunning = true;
-                Console.CancelKeyPress += (s, e) => { e.Cancel = true; serwer.IsRunning = false; };
-                while (serwer.IsRunning)
+                RunningSerwer runningSerwer = new RunningSerwer();
+                runningSerwer.IsRunning = true;
+                Console.CancelKeyPress += (s, e) => { e.Cancel = true; runningSerwer.IsRunning = false; };
+                while (runningSerwer.IsRunning)
                     Thread.Sleep(200);
                 Synchronization.concurrencyFlag.ApplicationNotStoping = false;
                 return 0;
