@@ -1,7 +1,9 @@
 // Stand-in for the ERP's COM library (namespace InsERT): a plain session on the SQL server and
 // database it is given. A customer (Kontrahent) keeps what the caller sets, and Zapisz writes it
 // with System.Data.SqlClient to the ERP tables (kh__Kontrahent, its main address in adr__Ewid,
-// tel__Ewid, kh_Pracownik, kh_CechaKh), so the database's triggers see each change.
+// tel__Ewid, kh_Pracownik, kh_CechaKh), so the database's triggers see each change. The SQL password
+// it is given is the caller's RC4-encoded one, which it does not decode: the SQL Server stand-in
+// takes any login.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -71,16 +71,14 @@ class Sesja
     (byte, byte[]) Czytaj()
     {
         var wiadomosc = new MemoryStream();
-        byte typ = 0;
         byte[] naglowek = new byte[8];
         while (true)
         {
             if (!Wczytaj(naglowek)) return (0, null);
-            typ = naglowek[0];
             byte[] dane = new byte[((naglowek[2] << 8) | naglowek[3]) - 8];
             if (!Wczytaj(dane)) return (0, null);
             wiadomosc.Write(dane);
-            if ((naglowek[1] & 1) != 0) return (typ, wiadomosc.ToArray());
+            if ((naglowek[1] & 1) != 0) return (naglowek[0], wiadomosc.ToArray());
         }
     }
 
@@ -193,7 +191,11 @@ class Sesja
                 bool wynik = false;
                 do
                 {
-                    if (reader.FieldCount > 0) wynik = Wynik(t, reader, sql, rpc);
+                    if (reader.FieldCount > 0)
+                    {
+                        Wynik(t, reader, sql, rpc);
+                        wynik = true;
+                    }
                 } while (reader.NextResult());
                 reader.Close();
                 if (!wynik)
@@ -211,7 +213,7 @@ class Sesja
     }
 
     /// <summary>A result set: column metadata, the rows, and DONE with the row count.</summary>
-    static bool Wynik(Tokeny t, NpgsqlDataReader reader, string sql, bool rpc)
+    static void Wynik(Tokeny t, NpgsqlDataReader reader, string sql, bool rpc)
     {
         int n = reader.FieldCount;
         var wiersze = new List<object[]>();
@@ -238,7 +240,6 @@ class Sesja
             for (int i = 0; i < n; i++) typy[i].Wartosc(t, w[i]);
         }
         t.Done(rpc ? DONEINPROC : DONE, DONE_COUNT | DONE_MORE, wiersze.Count, 0xC1);
-        return true;
     }
 }
 
