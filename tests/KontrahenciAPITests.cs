@@ -79,19 +79,30 @@ namespace tests
         }
 
         [Fact]
+        public void DodajeKontrahentaBezNieobowiazkowychTekstow()
+        {
+            Obiekty.Kontrahent nowy = Nowy("HURT4");
+            nowy.NrLokalu = nowy.WWW = nowy.REGON = null;
+            Obiekty.Kontrahent k = api.ViewKontrahentDetails((int)api.AddKontrahent(nowy).Rows[0]["id"]);
+            Assert.Equal(new[] { "", "", "" }, new[] { k.NrLokalu, k.WWW, k.REGON });
+        }
+
+        [Fact]
         public void AktualizujeTylkoAktualnaWersjeKontrahenta()
         {
             int id = (int)api.AddKontrahent(Nowy("HURT2")).Rows[0]["id"];
             Obiekty.Kontrahent k = api.ViewKontrahentDetails(id);
             long staryZnacznik = k.UpdateTimeStamp;
             k.Nazwa = "Nowa nazwa";
+            k.PodstawowyPracownikImie = "Ewa";
+            k.PodstawowyPracownikNazwisko = "Lis";
             k.Telefony = new ArrayList { new Obiekty.Telefon { Nazwa = "Kom", Numer = "600700800", Rodzaj = 1 } };
             Thread.Sleep(20);
 
             long nowyZnacznik = api.UpdateKontrahent(k);
             Assert.True(nowyZnacznik > staryZnacznik);
             Obiekty.Kontrahent poZmianie = api.ViewKontrahentDetails(id);
-            Assert.Equal("Nowa nazwa", poZmianie.Nazwa);
+            Assert.Equal(new[] { "Nowa nazwa", "Ewa", "Lis" }, new[] { poZmianie.Nazwa, poZmianie.PodstawowyPracownikImie, poZmianie.PodstawowyPracownikNazwisko });
             Assert.Equal("600700800", ((Obiekty.Telefon)poZmianie.Telefony.Cast<object>().Single()).Numer);
             Assert.Equal(nowyZnacznik, poZmianie.UpdateTimeStamp);
 

@@ -1,9 +1,10 @@
 // Stand-in for the ERP's COM library (namespace InsERT): a plain session on the SQL server and
 // database it is given. A customer (Kontrahent) keeps what the caller sets, and Zapisz writes it
 // with System.Data.SqlClient to the ERP tables (kh__Kontrahent, its main address in adr__Ewid,
-// tel__Ewid, kh_Pracownik, kh_CechaKh), so the database's triggers see each change. The SQL password
-// it is given is the caller's RC4-encoded one, which it does not decode: the SQL Server stand-in
-// takes any login.
+// tel__Ewid, kh_Pracownik, kh_CechaKh), so the database's triggers see each change. Text set to null
+// is stored as '', as a COM string is never null; a new principal contact person unmarks the others.
+// The SQL password it is given is the caller's RC4-encoded one, which it does not decode: the SQL
+// Server stand-in takes any login.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -164,8 +165,8 @@ namespace InsERT
     public class KhTelefon : Element
     {
         public KhTelefon() { Typ = TelefonTypEnum.gtaTelefonTypFirmowy; }
-        public string Nazwa { set { pola["tel_Nazwa"] = value; } }
-        public string Numer { set { pola["tel_Numer"] = value; } }
+        public string Nazwa { set { pola["tel_Nazwa"] = value ?? ""; } }
+        public string Numer { set { pola["tel_Numer"] = value ?? ""; } }
         public bool Rodzaj { set { pola["tel_Faks"] = value; } }
         public TelefonTypEnum Typ { set { pola["tel_Rodzaj"] = value; } }
         public bool Podstawowy { set { pola["tel_Podstawowy"] = value; } }
@@ -173,8 +174,8 @@ namespace InsERT
 
     public class KhPracownik : Element
     {
-        public string Imie { set { pola["pk_Imie"] = value; } }
-        public string Nazwisko { set { pola["pk_Nazwisko"] = value; } }
+        public string Imie { set { pola["pk_Imie"] = value ?? ""; } }
+        public string Nazwisko { set { pola["pk_Nazwisko"] = value ?? ""; } }
         public bool Podstawowy { set { pola["pk_Podstaw"] = value; } }
     }
 
@@ -249,29 +250,29 @@ namespace InsERT
         }
 
         public object Identyfikator { get { return id; } }
-        public string Symbol { set { kh["kh_Symbol"] = value; } }
-        public string REGON { set { kh["kh_REGON"] = value; } }
+        public string Symbol { set { kh["kh_Symbol"] = value ?? ""; } }
+        public string REGON { set { kh["kh_REGON"] = value ?? ""; } }
         public object RabatPrzySprzedazyId { set { kh["kh_IdRabat"] = value; } }
         public object PoziomCenPrzySprzedazyId { set { kh["kh_Cena"] = value; } }
-        public string Email { set { kh["kh_EMail"] = value; } }
-        public string WWW { set { kh["kh_WWW"] = value; } }
+        public string Email { set { kh["kh_EMail"] = value ?? ""; } }
+        public string WWW { set { kh["kh_WWW"] = value ?? ""; } }
         public bool KredytKupiecki { set { kh["kh_PlatOdroczone"] = value; } }
         public decimal KredytMaksWartosc { set { kh["kh_MaxWartKred"] = value; } }
         public int KredytMaksLiczbaDniSpoznienia { set { kh["kh_MaxDniSp"] = value; } }
-        public string Uwagi { set { kh["kh_Uwagi"] = value; } }
+        public string Uwagi { set { kh["kh_Uwagi"] = value ?? ""; } }
         public KontrahentTypEnum Typ { set { kh["kh_Rodzaj"] = value; } }
         public object CrmRodzajKontaktu { set { kh["kh_PrefKontakt"] = value; } }
         public object GrupaId { set { kh["kh_IdGrupa"] = value; } }
-        public string Nazwa { set { adr["adr_Nazwa"] = value; } }
-        public string NazwaPelna { set { adr["adr_NazwaPelna"] = value; } }
-        public string Ulica { set { adr["adr_Ulica"] = value; } }
-        public string NrDomu { set { adr["adr_NrDomu"] = value; } }
-        public string NrLokalu { set { adr["adr_NrLokalu"] = value; } }
-        public string Miejscowosc { set { adr["adr_Miejscowosc"] = value; } }
-        public string KodPocztowy { set { adr["adr_Kod"] = value; } }
+        public string Nazwa { set { adr["adr_Nazwa"] = value ?? ""; } }
+        public string NazwaPelna { set { adr["adr_NazwaPelna"] = value ?? ""; } }
+        public string Ulica { set { adr["adr_Ulica"] = value ?? ""; } }
+        public string NrDomu { set { adr["adr_NrDomu"] = value ?? ""; } }
+        public string NrLokalu { set { adr["adr_NrLokalu"] = value ?? ""; } }
+        public string Miejscowosc { set { adr["adr_Miejscowosc"] = value ?? ""; } }
+        public string KodPocztowy { set { adr["adr_Kod"] = value ?? ""; } }
         public object Wojewodztwo { set { adr["adr_IdWojewodztwo"] = value; } }
         public object Panstwo { set { adr["adr_IdPanstwo"] = value; } }
-        public string NIP { set { adr["adr_NIP"] = value; } }
+        public string NIP { set { adr["adr_NIP"] = value ?? ""; } }
 
         public void Zapisz()
         {
@@ -294,6 +295,8 @@ namespace InsERT
                     Aktualizuj(cn, "adr__Ewid", adr, "adr_Id", idAdresu);
                 }
                 Zapisz(cn, Telefony.elementy, "tel__Ewid", "tel_Id", "tel_IdAdresu", idAdresu);
+                if (Pracownicy.elementy.Any(p => !p.usuniety && p.id == 0 && p.pola.TryGetValue("pk_Podstaw", out object podstawowy) && (bool)podstawowy))
+                    Subiekt.Polecenie(cn, "UPDATE kh_Pracownik SET pk_Podstaw = @p0 WHERE pk_IdKh = @p1", false, id).ExecuteNonQuery();
                 Zapisz(cn, Pracownicy.elementy, "kh_Pracownik", "pk_Id", "pk_IdKh", id);
                 Zapisz(cn, Cechy.elementy, "kh_CechaKh", "ck_Id", "ck_IdKhnt", id);
             }

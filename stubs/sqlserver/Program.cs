@@ -4,6 +4,7 @@
 // INTO, CREATE TRIGGER ... FOR ... AS with cursors). The LOGIN7 database selects the PostgreSQL
 // database of that name; any login is taken.
 // Usage: SqlServerStandIn <port> <Npgsql connection string without a database>
+using System.Collections.Concurrent;
 using System.Net;
 using System.Net.Sockets;
 using System.Numerics;
@@ -32,6 +33,8 @@ class Sesja
     readonly NetworkStream stream;
     readonly string pgBase;
     NpgsqlConnection pg;
+    /// <summary>Database name -> OID last seen; Npgsql keeps the types it loaded per name.</summary>
+    static readonly ConcurrentDictionary<string, uint> bazy = new();
     int packetSize = 4096;
 
     public Sesja(TcpClient client, string pgBase)
@@ -138,6 +141,11 @@ class Sesja
         try
         {
             pg.Open();
+            using var cmd = new NpgsqlCommand("SELECT oid FROM pg_database WHERE datname = current_database()", pg);
+            uint oid = (uint)cmd.ExecuteScalar();
+            if (bazy.TryGetValue(baza, out uint dawny) && dawny != oid)
+                pg.ReloadTypes();
+            bazy[baza] = oid;
         }
         catch (Exception e)
         {

@@ -39,6 +39,8 @@ namespace serwer
             {
                 NameValueCollection ustawienia = ConfigurationManager.AppSettings;
                 LoggerEnabled = bool.Parse(ustawienia["LoggerEnabled"]);
+                if (!Enum.IsDefined(typeof(Aplikacja), ustawienia["Aplikacja"]))
+                    throw new ConfigurationErrorsException("Aplikacja: nieznana aplikacja " + ustawienia["Aplikacja"]);
                 Aplikacja = (Aplikacja)Enum.Parse(typeof(Aplikacja), ustawienia["Aplikacja"]);
                 Autentykacja = int.Parse(ustawienia["Autentykacja"]);
                 SerwerSQL = ustawienia["SerwerSQL"];
