@@ -107,6 +107,24 @@ namespace tests
         }
 
         [Fact]
+        public void ModtimeTriggersPrzezTabeleLaczacaZapisujaZmianyIUsuniecia()
+        {
+            DatabaseAPI dba = Przygotuj();
+            dba.ca.RunSQL("CREATE TABLE pozycja (p_Id int, p_IdZaleznej int)", dba.podmiot);
+            Baza.Sql("INSERT INTO pozycja VALUES (100, 10)");
+            dba.createModtimeTriggers(zrodlo, new[] { new[] { "zalezna", "zl_Id", "zl_IdZrodla", "pozycja", "p_IdZaleznej" } });
+
+            Zmien("UPDATE pozycja SET p_Id = 101");
+            long poZmianie = dba.checkObjectModtime(zrodlo, new[] { 1 });
+            Assert.True(poZmianie > 0);
+            Zmien("DELETE FROM pozycja");
+            long poUsunieciu = dba.checkObjectModtime(zrodlo, new[] { 1 });
+            Assert.True(poUsunieciu > poZmianie);
+            Zmien("DELETE FROM zalezna");
+            Assert.True(dba.checkObjectModtime(zrodlo, new[] { 1 }) > poUsunieciu);
+        }
+
+        [Fact]
         public void TablicaTriggerZapisujeKazdaZmianeTabeli()
         {
             DatabaseAPI dba = Przygotuj();

@@ -1,5 +1,7 @@
+using System;
 using System.Net.Sockets;
 using System.Threading;
+using System.Threading.Tasks;
 using org.fg;
 using Xunit;
 
@@ -80,6 +82,19 @@ namespace tests
             Assert.Equal(dane, Odczytaj(odbiorca, dane.Length));
             doPosrednika[0].Close();
             posrednik.Join();
+        }
+
+        [Fact]
+        public async Task ZamkniecieWTrakcieNaglowkaKonczyOdczytWyjatkiem()
+        {
+            TcpClient[] para = Gniazda.Para();
+            FGSocketStream odbiorca = new FGSocketStream(para[1]);
+            odbiorca.AllowEncryptDecrypt("klucz");
+            para[0].GetStream().Write(new byte[] { 20, 0 }, 0, 2);
+            para[0].Close();
+            Task odczyt = Task.Run(() => odbiorca.next());
+            Assert.Same(odczyt, await Task.WhenAny(odczyt, Task.Delay(TimeSpan.FromSeconds(10))));
+            Assert.Equal("Socket read error", (await Assert.ThrowsAsync<Exception>(() => odczyt)).Message);
         }
     }
 }

@@ -19,5 +19,12 @@ namespace tests
             Assert.True(typeof(_ADO).IsAssignableFrom(typeof(_Recordset)));
             Assert.True(typeof(_Collection).IsAssignableFrom(typeof(Properties)));
         }
+
+        [Fact]
+        public void GetWindowZwracaUchwytPrzezWskaznik()
+        {
+            foreach (var typ in new[] { typeof(IOleWindow), typeof(IFlgWnd), typeof(IFlgFrame), typeof(IFlgServiceView) })
+                Assert.True(typ.GetMethod("GetWindow").GetParameters()[0].ParameterType.IsByRef, typ.Name);
+        }
     }
 }

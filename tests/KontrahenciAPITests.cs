@@ -105,9 +105,13 @@ namespace tests
             Assert.Equal(new[] { "Nowa nazwa", "Ewa", "Lis" }, new[] { poZmianie.Nazwa, poZmianie.PodstawowyPracownikImie, poZmianie.PodstawowyPracownikNazwisko });
             Assert.Equal("600700800", ((Obiekty.Telefon)poZmianie.Telefony.Cast<object>().Single()).Numer);
             Assert.Equal(nowyZnacznik, poZmianie.UpdateTimeStamp);
+            Assert.Equal(1, Baza.Sql("SELECT COUNT(*) FROM kh_Pracownik WHERE pk_IdKh = @p0", id));
 
             Assert.StartsWith("Dane nie zostały uaktualnione", Assert.Throws<Exception>(() => api.UpdateKontrahent(k)).Message);
-            k.Symbol = "BRAK";
+            poZmianie.Symbol = "HURT2B";
+            api.UpdateKontrahent(poZmianie);
+            Assert.Equal("HURT2B", api.ViewKontrahentDetails(id).Symbol);
+            k.id = id + 1;
             Assert.Equal("Kontrahent o danym symbolu nie istnieje", Assert.Throws<Exception>(() => api.UpdateKontrahent(k)).Message);
         }
 

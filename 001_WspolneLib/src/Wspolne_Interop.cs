@@ -61,7 +61,7 @@ namespace WspolneLib
         /// reordering them shifts every later slot.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall)]
-        new void GetWindow([Out, ComAliasName("WspolneLib.wireHWND")] IntPtr phwnd);
+        new void GetWindow([Out, ComAliasName("WspolneLib.wireHWND")] out IntPtr phwnd);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         new void ContextSensitiveHelp([In] int fEnterMode);
@@ -79,7 +79,7 @@ namespace WspolneLib
         /// signatures are not preserved. Void methods therefore report failure only by throwing.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall)]
-        void GetWindow([Out, ComAliasName("WspolneLib.wireHWND")] IntPtr phwnd);
+        void GetWindow([Out, ComAliasName("WspolneLib.wireHWND")] out IntPtr phwnd);
         
         [MethodImpl(MethodImplOptions.InternalCall)]
         void ContextSensitiveHelp([In] int fEnterMode);
@@ -208,7 +208,7 @@ namespace WspolneLib
         /// keeps the base layout.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall)]
-        new void GetWindow([Out, ComAliasName("WspolneLib.wireHWND")] IntPtr phwnd);
+        new void GetWindow([Out, ComAliasName("WspolneLib.wireHWND")] out IntPtr phwnd);
         
         [MethodImpl(MethodImplOptions.InternalCall)]
         new void ContextSensitiveHelp([In] int fEnterMode);
@@ -402,7 +402,7 @@ namespace WspolneLib
         /// base slots.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall)]
-        new void GetWindow([Out, ComAliasName("WspolneLib.wireHWND")] IntPtr phwnd);
+        new void GetWindow([Out, ComAliasName("WspolneLib.wireHWND")] out IntPtr phwnd);
         
         [MethodImpl(MethodImplOptions.InternalCall)]
         new void ContextSensitiveHelp([In] int fEnterMode);

@@ -120,10 +120,16 @@ namespace InsERT
             this.sesja = sesja;
         }
 
+        /// <summary>A customer is named by its symbol (text) or its id (number).</summary>
+        internal static string Kolumna(object symbol)
+        {
+            return symbol is int ? "kh_Id" : "kh_Symbol";
+        }
+
         public bool Istnieje(object symbol)
         {
             using (SqlConnection cn = sesja.Otworz())
-                return (int)Subiekt.Polecenie(cn, "SELECT COUNT(*) FROM kh__Kontrahent WHERE kh_Symbol = @p0", symbol).ExecuteScalar() > 0;
+                return (int)Subiekt.Polecenie(cn, "SELECT COUNT(*) FROM kh__Kontrahent WHERE " + Kolumna(symbol) + " = @p0", symbol).ExecuteScalar() > 0;
         }
 
         public object Dodaj(TypKontrahentaEnum typ)
@@ -176,7 +182,7 @@ namespace InsERT
     {
         public string Imie { set { pola["pk_Imie"] = value ?? ""; } }
         public string Nazwisko { set { pola["pk_Nazwisko"] = value ?? ""; } }
-        public bool Podstawowy { set { pola["pk_Podstaw"] = value; } }
+        public bool Podstawowy { get { return (bool)pola["pk_Podstaw"]; } set { pola["pk_Podstaw"] = value; } }
     }
 
     public class KhCecha : Element { }
@@ -234,7 +240,7 @@ namespace InsERT
 
         private void Wczytaj(SqlConnection cn, object symbol)
         {
-            using (SqlDataReader r = Subiekt.Polecenie(cn, "SELECT kh_Id, adr_Id FROM kh__Kontrahent JOIN adr__Ewid ON adr_IdObiektu = kh_Id AND adr_TypAdresu = 1 WHERE kh_Symbol = @p0", symbol).ExecuteReader())
+            using (SqlDataReader r = Subiekt.Polecenie(cn, "SELECT kh_Id, adr_Id FROM kh__Kontrahent JOIN adr__Ewid ON adr_IdObiektu = kh_Id AND adr_TypAdresu = 1 WHERE " + Kontrahenci.Kolumna(symbol) + " = @p0", symbol).ExecuteReader())
             {
                 if (!r.Read())
                     throw new COMException("Kontrahent " + symbol + " nie istnieje.");
@@ -244,6 +250,9 @@ namespace InsERT
             using (SqlDataReader r = Subiekt.Polecenie(cn, "SELECT tel_Id FROM tel__Ewid WHERE tel_IdAdresu = @p0", idAdresu).ExecuteReader())
                 while (r.Read())
                     Telefony.elementy.Add(new KhTelefon { id = (int)r[0] });
+            using (SqlDataReader r = Subiekt.Polecenie(cn, "SELECT pk_Id, pk_Podstaw FROM kh_Pracownik WHERE pk_IdKh = @p0", id).ExecuteReader())
+                while (r.Read())
+                    Pracownicy.elementy.Add(new KhPracownik { id = (int)r[0], Podstawowy = (bool)r[1] });
             using (SqlDataReader r = Subiekt.Polecenie(cn, "SELECT ck_Id FROM kh_CechaKh WHERE ck_IdKhnt = @p0", id).ExecuteReader())
                 while (r.Read())
                     Cechy.elementy.Add(new KhCecha { id = (int)r[0] });
@@ -296,7 +305,11 @@ namespace InsERT
                 }
                 Zapisz(cn, Telefony.elementy, "tel__Ewid", "tel_Id", "tel_IdAdresu", idAdresu);
                 if (Pracownicy.elementy.Any(p => !p.usuniety && p.id == 0 && p.pola.TryGetValue("pk_Podstaw", out object podstawowy) && (bool)podstawowy))
+                {
                     Subiekt.Polecenie(cn, "UPDATE kh_Pracownik SET pk_Podstaw = @p0 WHERE pk_IdKh = @p1", false, id).ExecuteNonQuery();
+                    foreach (KhPracownik p in Pracownicy.elementy.Where(p => p.id != 0))
+                        p.Podstawowy = false;
+                }
                 Zapisz(cn, Pracownicy.elementy, "kh_Pracownik", "pk_Id", "pk_IdKh", id);
                 Zapisz(cn, Cechy.elementy, "kh_CechaKh", "ck_Id", "ck_IdKhnt", id);
             }
@@ -313,6 +326,8 @@ namespace InsERT
                     e.pola[kolumnaWlasciciela] = wlasciciel;
                     Wstaw(cn, tabela, e.pola);
                 }
+                else if (!e.usuniety)
+                    Aktualizuj(cn, tabela, e.pola, kolumnaId, e.id);
             }
         }
 

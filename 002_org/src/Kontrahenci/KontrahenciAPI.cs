@@ -221,10 +221,10 @@ namespace Kontrahenci
             switch (Parameters.Aplikacja)
             {
                 case Aplikacja.SUBIEKTGT:
-                    istnieje = dba.kontrahenci.Istnieje(k.Symbol);
+                    istnieje = dba.kontrahenci.Istnieje(k.id);
                     break;
                 case Aplikacja.NAVIREO:
-                    istnieje = dba.kontrahenciManager.Istnieje(k.Symbol);
+                    istnieje = dba.kontrahenciManager.Istnieje(k.id);
                     break;
             }
             if (istnieje)
@@ -240,10 +240,10 @@ namespace Kontrahenci
                 switch (Parameters.Aplikacja)
                 {
                     case Aplikacja.SUBIEKTGT:
-                        k2 = (InsERT.Kontrahent)dba.kontrahenci.Wczytaj(k.Symbol);
+                        k2 = (InsERT.Kontrahent)dba.kontrahenci.Wczytaj(k.id);
                         break;
                     case Aplikacja.NAVIREO:
-                        k2 = (InsERT.Kontrahent)dba.kontrahenciManager.Wczytaj(k.Symbol);
+                        k2 = (InsERT.Kontrahent)dba.kontrahenciManager.Wczytaj(k.id);
                         break;
                 }
                 try
@@ -301,7 +301,12 @@ namespace Kontrahenci
                     if (k.PodstawowyPracownikImie != null && k.PodstawowyPracownikImie.Length >= 1 ||
                         k.PodstawowyPracownikNazwisko != null && k.PodstawowyPracownikNazwisko.Length >= 1)
                     {
-                        InsERT.KhPracownik pracownik = (InsERT.KhPracownik)k2.Pracownicy.Dodaj("");
+                        //Podstawowy pracownik jest zastępowany, a nie dodawany przy każdym zapisie
+                        InsERT.KhPracownik pracownik = null;
+                        foreach (InsERT.KhPracownik p in k2.Pracownicy)
+                            if (p.Podstawowy) pracownik = p;
+                        if (pracownik == null)
+                            pracownik = (InsERT.KhPracownik)k2.Pracownicy.Dodaj("");
                         pracownik.Imie = k.PodstawowyPracownikImie;
                         pracownik.Nazwisko = k.PodstawowyPracownikNazwisko;
                         pracownik.Podstawowy = true;

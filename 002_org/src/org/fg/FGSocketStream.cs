@@ -98,7 +98,7 @@ namespace org.fg {
                 mStream.Read(mReadBufferEncrypted,
                              startPosition,
                              mReadBufferEncrypted.Length - startPosition);
-              if (startPosition > 0) {
+              if (startPosition > 0 && mReadValidBytes > 0) {
                 mReadValidBytes += startPosition;
               }
 
