@@ -305,11 +305,8 @@ namespace InsERT
                 }
                 Zapisz(cn, Telefony.elementy, "tel__Ewid", "tel_Id", "tel_IdAdresu", idAdresu);
                 if (Pracownicy.elementy.Any(p => !p.usuniety && p.id == 0 && p.pola.TryGetValue("pk_Podstaw", out object podstawowy) && (bool)podstawowy))
-                {
-                    Subiekt.Polecenie(cn, "UPDATE kh_Pracownik SET pk_Podstaw = @p0 WHERE pk_IdKh = @p1", false, id).ExecuteNonQuery();
                     foreach (KhPracownik p in Pracownicy.elementy.Where(p => p.id != 0))
                         p.Podstawowy = false;
-                }
                 Zapisz(cn, Pracownicy.elementy, "kh_Pracownik", "pk_Id", "pk_IdKh", id);
                 Zapisz(cn, Cechy.elementy, "kh_CechaKh", "ck_Id", "ck_IdKhnt", id);
             }
