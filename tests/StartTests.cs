@@ -18,7 +18,7 @@ namespace tests
             Directory.CreateDirectory(katalog);
             foreach (string plik in new[] { "Serwer.exe", "HostStandIns.dll" })
                 File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, plik), Path.Combine(katalog, plik));
-            string ustawienia = File.ReadAllText(Path.Combine(Baza.Repozytorium(), "002_org", "App.config"));
+            string ustawienia = File.ReadAllText(Path.Combine(Baza.Repozytorium(), "Serwer", "App.config"));
             File.WriteAllText(Path.Combine(katalog, "Serwer.exe.config"), ustawienia.Replace("\"MOBILNY\"", "\"" + Parameters.Podmiot + "\"")
                 .Replace("\"SUBIEKTGT\"", "\"" + aplikacja + "\""));
 
