@@ -10,7 +10,7 @@ namespace WspolneLib
   /// interface does not lay out its base members itself. Moving or dropping one shifts every later
   /// slot, and calls land on the wrong method.
   /// </summary>
-  [TypeLibType(4288)]
+  [TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FNonExtensible | TypeLibTypeFlags.FDispatchable)]
   [ComImport]
   [Guid("0000054F-0000-0010-8000-00AA006D2EA4")]
   public interface Recordset20 : Recordset15
@@ -151,7 +151,7 @@ namespace WspolneLib
 
     [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
     [DispId(1610809378)]
-    [TypeLibFunc(64)]
+    [TypeLibFunc(TypeLibFuncFlags.FHidden)]
     new void _xResync([In, ComAliasName("WspolneLib.AffectEnum")] AffectEnum AffectRecords = AffectEnum.adAffectAll);
 
     /// <summary>
@@ -204,7 +204,7 @@ namespace WspolneLib
     [DispId(1054)]
     new int State { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] [DispId(1054)] get; }
 
-    [TypeLibFunc(64)]
+    [TypeLibFunc(TypeLibFuncFlags.FHidden)]
     [DispId(1610809392)]
     [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
     [return: MarshalAs(UnmanagedType.Interface)]
@@ -250,7 +250,7 @@ namespace WspolneLib
     /// </summary>
     [DispId(-8)]
     [IndexerName("Collect")]
-    object this[[MarshalAs(UnmanagedType.Struct), In] object Index] { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] [return: MarshalAs(UnmanagedType.Struct)] [TypeLibFunc(64)] [DispId(-8)] get; [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] [TypeLibFunc(64)] [param: In] [param: MarshalAs(UnmanagedType.Struct)] [DispId(-8)] set; }
+    object this[[MarshalAs(UnmanagedType.Struct), In] object Index] { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] [return: MarshalAs(UnmanagedType.Struct)] [TypeLibFunc(TypeLibFuncFlags.FHidden)] [DispId(-8)] get; [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] [TypeLibFunc(TypeLibFuncFlags.FHidden)] [param: In] [param: MarshalAs(UnmanagedType.Struct)] [DispId(-8)] set; }
 
     [DispId(1053)]
     [ComAliasName("WspolneLib.MarshalOptionsEnum")]
@@ -274,7 +274,7 @@ namespace WspolneLib
 
     [DispId(1610874883)]
     [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-    [TypeLibFunc(64)]
+    [TypeLibFunc(TypeLibFuncFlags.FHidden)]
     new void _xSave([In] [Optional] [MarshalAs(UnmanagedType.BStr)] string FileName, [In, ComAliasName("WspolneLib.PersistFormatEnum")] PersistFormatEnum PersistFormat = PersistFormatEnum.adPersistADTG);
 
     [DispId(1061)]

@@ -139,7 +139,7 @@ namespace WspolneLib
     }
 
     // Type: WspolneLib.Properties
-    [TypeLibType((short)4288)]
+    [TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FNonExtensible | TypeLibTypeFlags.FDispatchable)]
     [Guid("00000504-0000-0010-8000-00AA006D2EA4")]
     [ComImport]
     public interface Properties : _Collection
@@ -157,7 +157,7 @@ namespace WspolneLib
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(-4)]
-        [TypeLibFunc((short)1)]
+        [TypeLibFunc(TypeLibFuncFlags.FRestricted)]
         [return: MarshalAs(UnmanagedType.CustomMarshaler, MarshalType = "System.Runtime.InteropServices.CustomMarshalers.EnumeratorToEnumVariantMarshaler, CustomMarshalers, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")]
         IEnumerator GetEnumerator();
 
@@ -173,7 +173,7 @@ namespace WspolneLib
     }
 
     // Type: WspolneLib.Property
-    [TypeLibType((short)4288)]
+    [TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FNonExtensible | TypeLibTypeFlags.FDispatchable)]
     [Guid("00000503-0000-0010-8000-00AA006D2EA4")]
     [ComImport]
     [DefaultMember("Value")]

@@ -2,7 +2,7 @@ namespace WspolneLib
 {
     /// <summary>
     /// Binds to the COM interface with this IID, and the runtime requests it by QueryInterface with
-    /// this GUID. TypeLibType 4288 combines the TypeLibTypeFlags values FDual, FNonExtensible and
+    /// this GUID. TypeLibType combines the TypeLibTypeFlags values FDual, FNonExtensible and
     /// FDispatchable. Because the interface is dual, managed calls go through the vtable, and the
     /// runtime builds that vtable only from the members declared here, in declaration order. Every
     /// method and every accessor takes one slot, including the hidden _x members and the let_
@@ -12,7 +12,7 @@ namespace WspolneLib
     /// </summary>
     [global::System.Runtime.InteropServices.ComImport()]
     [global::System.Runtime.InteropServices.GuidAttribute("00000555-0000-0010-8000-00AA006D2EA4")]
-    [global::System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(4288)))]
+    [global::System.Runtime.InteropServices.TypeLibTypeAttribute(global::System.Runtime.InteropServices.TypeLibTypeFlags.FDual | global::System.Runtime.InteropServices.TypeLibTypeFlags.FNonExtensible | global::System.Runtime.InteropServices.TypeLibTypeFlags.FDispatchable)]
     public interface Recordset21 : WspolneLib.Recordset20
     {
         /// <summary>
@@ -263,7 +263,7 @@ namespace WspolneLib
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Struct)]
         [global::System.Runtime.InteropServices.DispIdAttribute(1016)]
-        object GetRows([global::System.Runtime.InteropServices.InAttribute()][global::System.Runtime.InteropServices.OptionalAttribute()][global::System.Runtime.InteropServices.DefaultParameterValueAttribute(((int)(-1)))] int Rows, [global::System.Runtime.InteropServices.InAttribute()][global::System.Runtime.InteropServices.OptionalAttribute()][global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.Struct)] object Start, [global::System.Runtime.InteropServices.InAttribute()][global::System.Runtime.InteropServices.OptionalAttribute()][global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.Struct)] object Fields);
+        object GetRows([global::System.Runtime.InteropServices.InAttribute()][global::System.Runtime.InteropServices.OptionalAttribute()][global::System.Runtime.InteropServices.DefaultParameterValueAttribute(-1)] int Rows, [global::System.Runtime.InteropServices.InAttribute()][global::System.Runtime.InteropServices.OptionalAttribute()][global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.Struct)] object Start, [global::System.Runtime.InteropServices.InAttribute()][global::System.Runtime.InteropServices.OptionalAttribute()][global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.Struct)] object Fields);
 
         /// <summary>
         /// NumRecords is required and crosses as a 32-bit int despite its ADO_LONGPTR alias. An
@@ -307,13 +307,13 @@ namespace WspolneLib
         void Requery([global::System.Runtime.InteropServices.InAttribute()] int Options = -1);
 
         /// <summary>
-        /// TypeLibFunc 64 is FHidden, which keeps this out of type browsers, but it is still a live
+        /// TypeLibFunc FHidden keeps this out of type browsers, but it is still a live
         /// vtable slot. Resync is declared further down with DispId 1024. This entry must stay
         /// where it is so the slots after it keep their positions.
         /// </summary>
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [global::System.Runtime.InteropServices.DispIdAttribute(1610809378)]
-        [global::System.Runtime.InteropServices.TypeLibFuncAttribute(((short)(64)))]
+        [global::System.Runtime.InteropServices.TypeLibFuncAttribute(global::System.Runtime.InteropServices.TypeLibFuncFlags.FHidden)]
         void _xResync([global::System.Runtime.InteropServices.InAttribute()][global::System.Runtime.InteropServices.ComAliasNameAttribute("WspolneLib.AffectEnum")] WspolneLib.AffectEnum AffectRecords = WspolneLib.AffectEnum.adAffectAll);
 
         /// <summary>
@@ -440,7 +440,7 @@ namespace WspolneLib
         /// </summary>
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [global::System.Runtime.InteropServices.DispIdAttribute(1610809392)]
-        [global::System.Runtime.InteropServices.TypeLibFuncAttribute(((short)(64)))]
+        [global::System.Runtime.InteropServices.TypeLibFuncAttribute(global::System.Runtime.InteropServices.TypeLibFuncFlags.FHidden)]
         [return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)]
         WspolneLib._Recordset _xClone();
 
@@ -487,7 +487,7 @@ namespace WspolneLib
         bool Supports([global::System.Runtime.InteropServices.InAttribute()][global::System.Runtime.InteropServices.ComAliasNameAttribute("WspolneLib.CursorOptionEnum")] WspolneLib.CursorOptionEnum CursorOptions);
 
         /// <summary>
-        /// DispId -8 is DISPID_COLLECT, and TypeLibFunc 64 on both accessors is FHidden.
+        /// DispId -8 is DISPID_COLLECT, and both accessors are TypeLibFunc FHidden.
         /// IndexerName makes the accessors get_Collect and set_Collect, so languages that see named
         /// properties call this Collect. In C#, rs[key] binds here, not to Fields. The Index
         /// parameter is unrelated to the Index property further down; the two only share a name.
@@ -496,12 +496,12 @@ namespace WspolneLib
         [global::System.Runtime.InteropServices.DispIdAttribute(-8)]
         object this[[global::System.Runtime.InteropServices.InAttribute()][global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.Struct)] object Index] {
             [global::System.Runtime.InteropServices.DispIdAttribute(-8)]
-            [global::System.Runtime.InteropServices.TypeLibFuncAttribute(((short)(64)))]
+            [global::System.Runtime.InteropServices.TypeLibFuncAttribute(global::System.Runtime.InteropServices.TypeLibFuncFlags.FHidden)]
             [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [return: global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.Struct)]
             get;
             [global::System.Runtime.InteropServices.DispIdAttribute(-8)]
-            [global::System.Runtime.InteropServices.TypeLibFuncAttribute(((short)(64)))]
+            [global::System.Runtime.InteropServices.TypeLibFuncAttribute(global::System.Runtime.InteropServices.TypeLibFuncFlags.FHidden)]
             [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [param: global::System.Runtime.InteropServices.InAttribute()]
             [param: global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.Struct)]
@@ -530,7 +530,7 @@ namespace WspolneLib
         /// </summary>
         [global::System.Runtime.InteropServices.DispIdAttribute(1058)]
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        void Find([global::System.Runtime.InteropServices.InAttribute()][global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.BStr)] string Criteria, [global::System.Runtime.InteropServices.InAttribute()][global::System.Runtime.InteropServices.OptionalAttribute()][global::System.Runtime.InteropServices.DefaultParameterValueAttribute(((int)(0)))][global::System.Runtime.InteropServices.ComAliasNameAttribute("WspolneLib.ADO_LONGPTR")] int SkipRecords, [global::System.Runtime.InteropServices.InAttribute()][global::System.Runtime.InteropServices.OptionalAttribute()][global::System.Runtime.InteropServices.DefaultParameterValueAttribute(WspolneLib.SearchDirectionEnum.adSearchForward)][global::System.Runtime.InteropServices.ComAliasNameAttribute("WspolneLib.SearchDirectionEnum")] WspolneLib.SearchDirectionEnum SearchDirection, [global::System.Runtime.InteropServices.InAttribute()][global::System.Runtime.InteropServices.OptionalAttribute()][global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.Struct)] object Start);
+        void Find([global::System.Runtime.InteropServices.InAttribute()][global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.BStr)] string Criteria, [global::System.Runtime.InteropServices.InAttribute()][global::System.Runtime.InteropServices.OptionalAttribute()][global::System.Runtime.InteropServices.DefaultParameterValueAttribute(0)][global::System.Runtime.InteropServices.ComAliasNameAttribute("WspolneLib.ADO_LONGPTR")] int SkipRecords, [global::System.Runtime.InteropServices.InAttribute()][global::System.Runtime.InteropServices.OptionalAttribute()][global::System.Runtime.InteropServices.DefaultParameterValueAttribute(WspolneLib.SearchDirectionEnum.adSearchForward)][global::System.Runtime.InteropServices.ComAliasNameAttribute("WspolneLib.SearchDirectionEnum")] WspolneLib.SearchDirectionEnum SearchDirection, [global::System.Runtime.InteropServices.InAttribute()][global::System.Runtime.InteropServices.OptionalAttribute()][global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.Struct)] object Start);
 
         [global::System.Runtime.InteropServices.DispIdAttribute(1055)]
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -560,7 +560,7 @@ namespace WspolneLib
         /// </summary>
         [global::System.Runtime.InteropServices.DispIdAttribute(1610874883)]
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        [global::System.Runtime.InteropServices.TypeLibFuncAttribute(((short)(64)))]
+        [global::System.Runtime.InteropServices.TypeLibFuncAttribute(global::System.Runtime.InteropServices.TypeLibFuncFlags.FHidden)]
         void _xSave([global::System.Runtime.InteropServices.InAttribute()][global::System.Runtime.InteropServices.OptionalAttribute()][global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.BStr)] string FileName, [global::System.Runtime.InteropServices.InAttribute()][global::System.Runtime.InteropServices.ComAliasNameAttribute("WspolneLib.PersistFormatEnum")] WspolneLib.PersistFormatEnum PersistFormat = WspolneLib.PersistFormatEnum.adPersistADTG);
 
         /// <summary>
@@ -595,7 +595,7 @@ namespace WspolneLib
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.BStr)]
         [global::System.Runtime.InteropServices.DispIdAttribute(1062)]
-        string GetString([global::System.Runtime.InteropServices.InAttribute()][global::System.Runtime.InteropServices.OptionalAttribute()][global::System.Runtime.InteropServices.DefaultParameterValueAttribute(WspolneLib.StringFormatEnum.adClipString)][global::System.Runtime.InteropServices.ComAliasNameAttribute("WspolneLib.StringFormatEnum")] WspolneLib.StringFormatEnum StringFormat, [global::System.Runtime.InteropServices.InAttribute()][global::System.Runtime.InteropServices.OptionalAttribute()][global::System.Runtime.InteropServices.DefaultParameterValueAttribute(((int)(-1)))] int NumRows, [global::System.Runtime.InteropServices.InAttribute()][global::System.Runtime.InteropServices.OptionalAttribute()][global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.BStr)] string ColumnDelimeter, [global::System.Runtime.InteropServices.InAttribute()][global::System.Runtime.InteropServices.OptionalAttribute()][global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.BStr)] string RowDelimeter, [global::System.Runtime.InteropServices.InAttribute()][global::System.Runtime.InteropServices.OptionalAttribute()][global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.BStr)] string NullExpr);
+        string GetString([global::System.Runtime.InteropServices.InAttribute()][global::System.Runtime.InteropServices.OptionalAttribute()][global::System.Runtime.InteropServices.DefaultParameterValueAttribute(WspolneLib.StringFormatEnum.adClipString)][global::System.Runtime.InteropServices.ComAliasNameAttribute("WspolneLib.StringFormatEnum")] WspolneLib.StringFormatEnum StringFormat, [global::System.Runtime.InteropServices.InAttribute()][global::System.Runtime.InteropServices.OptionalAttribute()][global::System.Runtime.InteropServices.DefaultParameterValueAttribute(-1)] int NumRows, [global::System.Runtime.InteropServices.InAttribute()][global::System.Runtime.InteropServices.OptionalAttribute()][global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.BStr)] string ColumnDelimeter, [global::System.Runtime.InteropServices.InAttribute()][global::System.Runtime.InteropServices.OptionalAttribute()][global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.BStr)] string RowDelimeter, [global::System.Runtime.InteropServices.InAttribute()][global::System.Runtime.InteropServices.OptionalAttribute()][global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.BStr)] string NullExpr);
 
         [global::System.Runtime.InteropServices.DispIdAttribute(1064)]
         string DataMember
