@@ -24,9 +24,9 @@ namespace Kontrahenci
         public SubiektGTDatabase.DatabaseAPI dba;
         //------------------------------------------------------------
 
-        public KontrahenciAPI (SubiektGTDatabase.DatabaseAPI a)
+        public KontrahenciAPI (SubiektGTDatabase.DatabaseAPI api)
         {
-            dba = a;
+            dba = api;
             // Change-tracking triggers are installed before any other call can modify customers; a
             // failure here is logged and rethrown, so the object is not created.
             createTriggers();
@@ -813,11 +813,11 @@ namespace Kontrahenci
             // the search result is the customer id.
             if (tylkoId)
             {
-                DataTable temp = new DataTable();
-                temp.Columns.Add("aaA",typeof(int));
+                DataTable identyfikatory = new DataTable();
+                identyfikatory.Columns.Add("aaA",typeof(int));
                 foreach(DataRow row in lastFindKontrahent.Rows)
-                    temp.Rows.Add(row[2]);
-                return temp;
+                    identyfikatory.Rows.Add(row[2]);
+                return identyfikatory;
             }
             //--------------------
             DataTable porcja = lastFindKontrahent.Clone();
@@ -848,10 +848,10 @@ namespace Kontrahenci
             StringBuilder zapytanieSQL = new StringBuilder("SELECT rk_Id FROM sl_RodzajKontaktu WHERE rk_Nazwa = '");
             zapytanieSQL.Append(sqlTekst(nazwa));
             zapytanieSQL.Append("'");
-            object a = dba.ca.RunSqlQueryScalar(zapytanieSQL.ToString(),dba.podmiot);
+            object wynik = dba.ca.RunSqlQueryScalar(zapytanieSQL.ToString(),dba.podmiot);
             // ExecuteScalar gives null when no row matches; an unknown name therefore yields -1.
-            if (a == null) return -1;
-            return (int)a;
+            if (wynik == null) return -1;
+            return (int)wynik;
         }
 
         //------------------------------
@@ -1041,65 +1041,65 @@ namespace Kontrahenci
             //--------------------
             //ustalenie które rekordy nie istnieją
             int lokCount = 0;
-            DataRow temp1;
-            int temp2;
+            DataRow lokalnyWiersz;
+            int lokalnyKhID;
             for (int i = 0; i < serwerowe.Rows.Count; i++)
             {
-                DataRow temp3 = serwerowe.Rows[i];
-                int serwerKhID = (int)temp3[0];
+                DataRow serwerowyWiersz = serwerowe.Rows[i];
+                int serwerKhID = (int)serwerowyWiersz[0];
                 //---------------------
                 //jezeli dotarliśmy do poziomu iż id serwerowe jest równe lub wieksze niz 
                 //najwyzszy z id lokalnych to oznacza ze wszystkie pozostale id serwerowe sa nowe
                 if (lokCount >= lokalne.Rows.Count)
                 {
-                    if (!(bool)temp3[1])
+                    if (!(bool)serwerowyWiersz[1])
                         wynik.Add(serwerKhID, 0);
                 }
                 else
                 {
                     //w przeciwnym wypadku szuka wartości
-                    temp1 = lokalne.Rows[lokCount];
-                    temp2 = (int)temp1[0];
+                    lokalnyWiersz = lokalne.Rows[lokCount];
+                    lokalnyKhID = (int)lokalnyWiersz[0];
                     //--------------------
                     //wartości lokalne są szukane dopóki są niezgodne z serwerowymi identyfikatorami
-                    while (temp2 < serwerKhID)
+                    while (lokalnyKhID < serwerKhID)
                     {
-                        wynik.Add(temp2, 1);
+                        wynik.Add(lokalnyKhID, 1);
                         lokCount++;
                         if (lokCount >= lokalne.Rows.Count)
                             break;
-                        temp1 = lokalne.Rows[lokCount];
-                        temp2 = (int)temp1[0];
+                        lokalnyWiersz = lokalne.Rows[lokCount];
+                        lokalnyKhID = (int)lokalnyWiersz[0];
                     }
                     //--------------------
                     //jeżeli jakaś wartość była właściwa to sprawdza czy timestamp lokalne jest aktualny wobec tab gt_modname po stronie serwera
-                    if (temp2 == serwerKhID)
+                    if (lokalnyKhID == serwerKhID)
                     {
                         //czy kontrahent jest jeszcze na serwerze
-                        if ((bool)temp3[1])
+                        if ((bool)serwerowyWiersz[1])
                         {
-                            wynik.Add(temp2, 1);
+                            wynik.Add(lokalnyKhID, 1);
                         }
                         //sprawdzenie tablicy modyfikacji
-                        else if (temp3[2] != DBNull.Value && ((System.DateTime)temp3[2]).Ticks > (long)temp1[1])
+                        else if (serwerowyWiersz[2] != DBNull.Value && ((System.DateTime)serwerowyWiersz[2]).Ticks > (long)lokalnyWiersz[1])
                         {
-                            wynik.Add(temp2, 2);
+                            wynik.Add(lokalnyKhID, 2);
                         }
                         else
                         {
                             //---------------------
                             //sprawdzenie sum należności i zobowiązań oraz liczby kredytowanych dokumentów
-                            DataTable SumyZobowiazanINaleznosci = this.SumyZobowiazanINaleznosci(temp2);
-                            if (!temp1[2].Equals(SumyZobowiazanINaleznosci.Rows[0][0])) //SumaNaleznosci
-                                wynik.Add(temp2, 3);
-                            else if (!temp1[3].Equals(SumyZobowiazanINaleznosci.Rows[1][0])) //SumaZobowiazan
-                                wynik.Add(temp2, 3);
-                            else if (!temp1[4].Equals(SumyZobowiazanINaleznosci.Rows[2][0])) //SplatyNaleznosci
-                                wynik.Add(temp2, 3);
-                            else if (!temp1[5].Equals(SumyZobowiazanINaleznosci.Rows[3][0])) //SplatyZobowiazan
-                                wynik.Add(temp2, 3);
-                            else if (!temp1[6].Equals(Convert.ToInt32(SumyZobowiazanINaleznosci.Rows[4][0]))) //LiczbaKredytowanychDokumentow
-                                wynik.Add(temp2, 3);
+                            DataTable sumy = SumyZobowiazanINaleznosci(lokalnyKhID);
+                            if (!lokalnyWiersz[2].Equals(sumy.Rows[0][0])) //SumaNaleznosci
+                                wynik.Add(lokalnyKhID, 3);
+                            else if (!lokalnyWiersz[3].Equals(sumy.Rows[1][0])) //SumaZobowiazan
+                                wynik.Add(lokalnyKhID, 3);
+                            else if (!lokalnyWiersz[4].Equals(sumy.Rows[2][0])) //SplatyNaleznosci
+                                wynik.Add(lokalnyKhID, 3);
+                            else if (!lokalnyWiersz[5].Equals(sumy.Rows[3][0])) //SplatyZobowiazan
+                                wynik.Add(lokalnyKhID, 3);
+                            else if (!lokalnyWiersz[6].Equals(Convert.ToInt32(sumy.Rows[4][0]))) //LiczbaKredytowanychDokumentow
+                                wynik.Add(lokalnyKhID, 3);
                         }
                         // Advance only on an exact match; when the local id is larger, the same
                         // local row must be compared with the next server id.
@@ -1108,7 +1108,7 @@ namespace Kontrahenci
                     //-------------------
                     //jezeli wieksze iż wartość serwerowa to szukana kontrahenta nie istnieje
                     else
-                        if (!(bool)temp3[1])
+                        if (!(bool)serwerowyWiersz[1])
                         wynik.Add(serwerKhID, 0);
                     //--------------------
                 } //koniec if else kontrolującego bierzącą wartośc lokalną
@@ -1118,9 +1118,9 @@ namespace Kontrahenci
             //pozostałe lokalne rekordy nie trafiły na serwerowe i nie istnieją po stronie serwera
             for (; lokCount < lokalne.Rows.Count; lokCount++)
             {
-                temp1 = lokalne.Rows[lokCount];
-                temp2 = (int)temp1[0];
-                wynik.Add(temp2, 1);
+                lokalnyWiersz = lokalne.Rows[lokCount];
+                lokalnyKhID = (int)lokalnyWiersz[0];
+                wynik.Add(lokalnyKhID, 1);
             }
             //kontrahentów zablokowanych nie dodajemy od wyniku bo subiekt nie zwraca ich w metodzie FindKontrahent
             return wynik;

@@ -17,9 +17,9 @@ namespace Towary
         /// <summary>
         /// Creating the API also installs the modification-time triggers in the database.
         /// </summary>
-        public TowaryAPI(SubiektGTDatabase.DatabaseAPI a)
+        public TowaryAPI(SubiektGTDatabase.DatabaseAPI api)
         {
-            dba = a;
+            dba = api;
 
             //dodaj wyzwalacze na aktualzację
             createTriggers();
@@ -40,8 +40,7 @@ namespace Towary
         /// </summary>
         private int GetID(string kodKreskowy)
         {
-            object wynik;
-            wynik = dba.ca.RunSqlQueryScalar("SELECT tw_Id FROM tw__Towar WHERE (tw_PodstKodKresk='" + sqlText(kodKreskowy) + "') OR (tw_Id IN (SELECT kk_IdTowar FROM tw_KodKreskowy WHERE kk_Kod='" + sqlText(kodKreskowy) + "'))", dba.podmiot);
+            object wynik = dba.ca.RunSqlQueryScalar("SELECT tw_Id FROM tw__Towar WHERE (tw_PodstKodKresk='" + sqlText(kodKreskowy) + "') OR (tw_Id IN (SELECT kk_IdTowar FROM tw_KodKreskowy WHERE kk_Kod='" + sqlText(kodKreskowy) + "'))", dba.podmiot);
 
             if (wynik == System.DBNull.Value || wynik == null)
             {
@@ -192,7 +191,7 @@ namespace Towary
                         {
                             // A null price fails the decimal cast, and the level is then stored as
                             // 0/0 instead of breaking the whole read.
-                            ret.Ceny.Add(i + 1, new Cena((decimal)(tmpRes[i]), (decimal)(tmpRes[i + 10])));
+                            ret.Ceny.Add(i + 1, new Cena((decimal)tmpRes[i], (decimal)tmpRes[i + 10]));
                         }
                         catch (Exception)
                         {

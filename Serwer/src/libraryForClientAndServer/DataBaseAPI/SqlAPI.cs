@@ -26,7 +26,7 @@ namespace libraryForClientAndServer.DataBaseAPI
                 dba.RunSQL("CREATE TABLE mobilnySubiektInformacje(msi_GUID VARCHAR(100))", podmiot);
             }
 
-            catch (Exception zxc) { Logger.ErrorMsg(Logger.Tags.CREATE_DB, "createMobilnysubiektInformationTable", zxc, null); throw; }
+            catch (Exception e) { Logger.ErrorMsg(Logger.Tags.CREATE_DB, "createMobilnysubiektInformationTable", e, null); throw; }
 
         }
 
@@ -46,7 +46,7 @@ namespace libraryForClientAndServer.DataBaseAPI
                 }
             }
 
-            catch (Exception exc) { Logger.ErrorMsg(Logger.Tags.OTHER, "getGUIDFromDataBase", exc, null); throw; }
+            catch (Exception e) { Logger.ErrorMsg(Logger.Tags.OTHER, "getGUIDFromDataBase", e, null); throw; }
 
             return result;
         }

@@ -107,9 +107,7 @@ namespace org.fg
                     stuff[i] = mStream.next();
                 }
 
-                System.Text.UTF8Encoding unicoder = new System.Text.UTF8Encoding();
-                string result = unicoder.GetString(stuff, 0, stuff.Length);
-                return result;
+                return new UTF8Encoding().GetString(stuff, 0, stuff.Length);
             }
             else
                 return "";
@@ -119,9 +117,7 @@ namespace org.fg
 
         public DateTime readDateTime()
         {
-            long readNum = readLong();
-            DateTime date = new DateTime(readNum);
-            return date;
+            return new DateTime(readLong());
         }
 
         /////////////////////////////// READ float
@@ -131,8 +127,7 @@ namespace org.fg
             byte[] bytes = new byte[4];
             for (int i = 0; i < 4; i++)
                 bytes[i] = mStream.next();
-            float value = BitConverter.ToSingle(bytes, 0);
-            return value;
+            return BitConverter.ToSingle(bytes, 0);
         }
 
         public Byte readByte()
@@ -142,10 +137,7 @@ namespace org.fg
 
         public bool readBool()
         {
-            if (mStream.next() == 1)
-                return true;
-            else
-                return false;
+            return mStream.next() == 1;
         }
 
         
@@ -211,18 +203,13 @@ namespace org.fg
 
         public Hashtable readHashTable()
         {
-            bool isEmpty;
-            ArrayList keys;
-            ArrayList elements;
-            Hashtable hash;
-
-            isEmpty = readBool();
-            if (isEmpty == true)
+            bool isEmpty = readBool();
+            if (isEmpty)
                 return new Hashtable();
             
-            keys = readArrayList();
-            elements = readArrayList();
-            hash = new Hashtable();
+            ArrayList keys = readArrayList();
+            ArrayList elements = readArrayList();
+            Hashtable hash = new Hashtable();
 
             for (int i = 0; i < keys.Count; i++)
                 hash.Add(keys[i], elements[i]);
@@ -235,7 +222,7 @@ namespace org.fg
 
         public DataTable readDataTable()
         {
-            if(readBool() == true)
+            if(readBool())
                 return null;
 
             DataTable table = new DataTable();
@@ -327,7 +314,6 @@ namespace org.fg
             Type t;
             ConstructorInfo ctor;
             FGSerializeable deserializedObject;
-            Type[] args;
             string className;
 
             int objectType = readInt32();
@@ -364,8 +350,7 @@ namespace org.fg
                     throw new Exception("class " + className + " is not serializable");
                 }
 
-                args = new Type[0];
-                ctor = t.GetConstructor(args);
+                ctor = t.GetConstructor(new Type[0]);
                 deserializedObject = (FGSerializeable)ctor.Invoke(new object[0]);
 
                 //store reference to object for later use
