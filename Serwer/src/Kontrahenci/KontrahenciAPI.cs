@@ -574,17 +574,17 @@ namespace Kontrahenci
             zapytanieSQL.Append(") AND (nzf_Typ IN (18, 20)) "
                 + "AND (nzf_Wartosc <> nzf_Splata) AND (nzf_TypObiektu = 1) "
                 + "AND (nzf_Zaliczka = 1)) AS SplatyZobowiazan");
-            DataTable tmp = dba.ca.RunSqlQuerySingleRow(zapytanieSQL.ToString(),dba.podmiot);
+            DataTable sumy = dba.ca.RunSqlQuerySingleRow(zapytanieSQL.ToString(),dba.podmiot);
             //--------------------------------
             //Stworzenie potrzebnej kolecji z uzyskanych wyników
             DataTable wynikiFunkcji = new DataTable();
             wynikiFunkcji.Columns.Add("values",typeof(decimal));
             // Default 0 is an int and is stored as decimal because of the column type, so
             // comparisons with local decimal values line up.
-            wynikiFunkcji.Rows.Add((tmp.Rows[0][0] == DBNull.Value) ? 0 : tmp.Rows[0][0]);
-            wynikiFunkcji.Rows.Add((tmp.Rows[0][1] == DBNull.Value) ? 0 : tmp.Rows[0][1]);
-            wynikiFunkcji.Rows.Add((tmp.Rows[0][2] == DBNull.Value) ? 0 : tmp.Rows[0][2]);
-            wynikiFunkcji.Rows.Add((tmp.Rows[0][3] == DBNull.Value) ? 0 : tmp.Rows[0][3]);
+            wynikiFunkcji.Rows.Add((sumy.Rows[0][0] == DBNull.Value) ? 0 : sumy.Rows[0][0]);
+            wynikiFunkcji.Rows.Add((sumy.Rows[0][1] == DBNull.Value) ? 0 : sumy.Rows[0][1]);
+            wynikiFunkcji.Rows.Add((sumy.Rows[0][2] == DBNull.Value) ? 0 : sumy.Rows[0][2]);
+            wynikiFunkcji.Rows.Add((sumy.Rows[0][3] == DBNull.Value) ? 0 : sumy.Rows[0][3]);
             //--------------------------------
             //Wyliczenie aktualnej liczby wykorzystanych dokumentów kredytowych
             zapytanieSQL = new StringBuilder("SELECT COUNT(nzf_Wartosc) FROM nz__Finanse "

@@ -100,14 +100,13 @@ namespace org.fg
 
             if (length != 0)
             {
-                byte[] stuff = new byte[length];
-                int i;
-                for (i = 0; i < stuff.Length; i++)
+                byte[] bytes = new byte[length];
+                for (int i = 0; i < bytes.Length; i++)
                 {
-                    stuff[i] = mStream.next();
+                    bytes[i] = mStream.next();
                 }
 
-                return new UTF8Encoding().GetString(stuff, 0, stuff.Length);
+                return new UTF8Encoding().GetString(bytes, 0, bytes.Length);
             }
             else
                 return "";
@@ -333,9 +332,9 @@ namespace org.fg
                 objectReferenceNumber = readInt32();
 
                 string rawName = readString(); //nazwa klasy
-                string value1 = rawName.Substring(0, 1);
-                string value2 = rawName.Substring(1, rawName.Length - 1);
-                className = value1.ToLower() + value2.Replace("1", ".");
+                string firstLetter = rawName.Substring(0, 1);
+                string rest = rawName.Substring(1, rawName.Length - 1);
+                className = firstLetter.ToLower() + rest.Replace("1", ".");
 
                 t = Type.GetType(className);
                 if (t == null)
